@@ -29,6 +29,7 @@ public class JobTests
     [Fact]
     public void FlashStunsInAClearLine()
     {
+        sb.Flashed();
         scene.Look(true);
         // The scene's wall blocks his ray, 2 units up; Student2's trigger does not.
         sb.transform.position = new Vector3(0f, 0f, -40f);
@@ -84,9 +85,8 @@ public class JobTests
     [Fact]
     public void Student2ClapsAndBaldiHears()
     {
-        NavMeshAgent baldi = scene.baldi.GetComponent<NavMeshAgent>();
         scene.Touch();
-        Assert.Equal(student.transform.position, baldi.destination);
+        Assert.Equal(student.transform.position, scene.baldi.GetComponent<NavMeshAgent>().destination);
         scene.Run(8.8f);
         Assert.False(student.DougIdleSprite.activeSelf);
         scene.Run(0.2f);

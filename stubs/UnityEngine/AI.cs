@@ -12,7 +12,8 @@ namespace UnityEngine.AI
         public void Step(float deltaTime)
         {
             Vector3 way = destination - transform.position;
-            velocity = way * (MathF.Min(1f, speed * deltaTime / way.magnitude) / deltaTime);
+            // 1e-6f: no 0 / 0 when stopped there.
+            velocity = way * MathF.Min(1f / deltaTime, speed / (way.magnitude + 1e-6f));
             transform.position = transform.position + velocity * deltaTime;
         }
     }

@@ -25,7 +25,7 @@ public static class Mathf
 
 public static class Random
 {
-    public static float Range(float min, float max) => min + (float)System.Random.Shared.NextDouble() * (max - min);
+    public static float Range(float min, float max) => min + System.Random.Shared.NextSingle() * (max - min);
     public static int Range(int min, int max) => System.Random.Shared.Next(min, max);
 }
 

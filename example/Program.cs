@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 
-// Plays the host and the player: each job shows once.
 Scene scene = new Scene();
 SlenderBaldiScript sb = scene.slenderBaldi;
 

@@ -15,7 +15,6 @@ public record struct Vector3(float x, float y, float z)
     public static Vector3 operator +(Vector3 a, Vector3 b) => new(a.x + b.x, a.y + b.y, a.z + b.z);
     public static Vector3 operator -(Vector3 a, Vector3 b) => a + b * -1f;
     public static Vector3 operator *(Vector3 a, float d) => new(a.x * d, a.y * d, a.z * d);
-    public override string ToString() => $"({x:0.0}, {y:0.0}, {z:0.0})";
 }
 
 public static class Mathf
@@ -37,7 +36,6 @@ public static class Time
 public class GameObject
 {
     public string tag;
-    public int layer;
     public bool activeSelf = true;
     public List<Component> components = new();
     public GameObject()
@@ -71,8 +69,7 @@ public class Transform : Component
 
 public class Behaviour : Component
 {
-    public bool enabled = true;
-    public bool isActiveAndEnabled => enabled && gameObject.activeSelf;
+    public bool isActiveAndEnabled => gameObject.activeSelf;
 }
 
 public class MonoBehaviour : Behaviour
@@ -102,7 +99,7 @@ public static class Physics
     {
         hitInfo = default;
         Vector3 d = direction * (1f / direction.magnitude);
-        foreach (Collider c in Engine.Active<Collider>().Where(c => (layerMask & 1 << c.gameObject.layer) != 0 && !(c.isTrigger && queryTriggerInteraction == QueryTriggerInteraction.Ignore)))
+        foreach (Collider c in Engine.Active<Collider>().Where(c => !(c.isTrigger && queryTriggerInteraction == QueryTriggerInteraction.Ignore)))
         {
             Vector3 o = c.transform.position - origin;
             float along = o.x * d.x + o.y * d.y + o.z * d.z;
@@ -198,7 +195,7 @@ public static class Engine
 
     static void Send(string message, Func<MonoBehaviour, bool> to, params object[] args)
     {
-        foreach (MonoBehaviour script in Active<MonoBehaviour>().Where(s => s.enabled && to(s)))
+        foreach (MonoBehaviour script in Active<MonoBehaviour>().Where(to))
         {
             script.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.NonPublic)?.Invoke(script, args);
         }

@@ -71,7 +71,7 @@ public class Scene
 
     public void Touch()
     {
-        player.position = student.transform.position + new Vector3(2.8f, 0f, 0f);
+        player.position = student.transform.position + new Vector3(0f, 0f, -2.8f);
         Run(0.02f);
         player.position = new Vector3();
     }

@@ -71,11 +71,12 @@ public class Student2Script : MonoBehaviour
     /// This runs every physics step for any overlapping collider, not only the player.
     /// </summary>
     void OnTriggerStay(Collider other) {
-        if (other.tag == "Player" && playerTouched == false) {
-            StartCoroutine(ClapperTrigger());
-        }
         agent.speed = 10;
         clapCool = 15.0f;
+        if (other.tag == "Player" && playerTouched == false) {
+            playerTouched = true;
+            StartCoroutine(ClapperTrigger());
+        }
     }
     //Play Clapping Animation and disable idle sprite
     IEnumerator ClapperTrigger() {
@@ -91,5 +92,6 @@ public class Student2Script : MonoBehaviour
         agent.speed = 15;
         DougClapAnim.gameObject.SetActive(false);
         DougIdleSprite.gameObject.SetActive(true);
+        playerTouched = false;
     }
 }

@@ -8,6 +8,7 @@ public class JobTests
     Scene scene = new Scene();
     SlenderBaldiScript sb => scene.slenderBaldi;
     Student2Script student => scene.student;
+    NavMeshAgent agent => student.GetComponent<NavMeshAgent>();
 
     [Fact]
     public void ChasesAtTheNotebooksSpeed()
@@ -76,7 +77,7 @@ public class JobTests
     public void Student2WandersAndWatches()
     {
         scene.Run(10f);
-        Assert.Contains(student.GetComponent<NavMeshAgent>().destination, student.wanderer.locations);
+        Assert.Contains(agent.destination, student.wanderer.locations);
         Assert.False(student.db);
         scene.Touch();
         Assert.True(student.db);
@@ -87,9 +88,14 @@ public class JobTests
     {
         scene.Touch();
         Assert.Equal(student.transform.position, scene.baldi.GetComponent<NavMeshAgent>().destination);
+        scene.Touch();
+        // A touch mid-clap only slows it.
+        Assert.Equal(10f, agent.speed);
         scene.Run(8.8f);
         Assert.False(student.DougIdleSprite.activeSelf);
         scene.Run(0.2f);
         Assert.True(student.DougIdleSprite.activeSelf && !student.DougClapAnim.activeSelf);
+        scene.Touch();
+        Assert.Equal(30f, agent.speed);
     }
 }

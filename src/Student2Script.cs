@@ -85,13 +85,13 @@ public class Student2Script : MonoBehaviour
         if(Baldi.isActiveAndEnabled){
             Baldi.Hear(transform.position, 5);
         }
-        DougIdleSprite.gameObject.SetActive(false);
-        DougClapAnim.gameObject.SetActive(true);
+        DougIdleSprite.SetActive(false);
+        DougClapAnim.SetActive(true);
         // The clap animation stays up for 8.9 seconds before the idle sprite returns.
         yield return new WaitForSeconds(8.9f);
         agent.speed = 15;
-        DougClapAnim.gameObject.SetActive(false);
-        DougIdleSprite.gameObject.SetActive(true);
+        DougClapAnim.SetActive(false);
+        DougIdleSprite.SetActive(true);
         playerTouched = false;
     }
 }

@@ -44,7 +44,6 @@ public class GameObject
         Engine.objects.Add(this);
     }
     public Transform transform => GetComponent<Transform>();
-    public GameObject gameObject => this;
     public void SetActive(bool value) { activeSelf = value; }
     public T AddComponent<T>() where T : Component, new()
     {

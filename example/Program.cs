@@ -21,7 +21,7 @@ bool paused = !sb.staticSound.isPlaying;
 Time.timeScale = 1f;
 scene.Run(0.02f);
 Console.WriteLine($"4. Static paused {paused}, then playing {sb.staticSound.isPlaying}");
-Console.WriteLine($"5. Student2 wanders to {scene.student.wanderTarget.position}, sees the player {scene.student.db}");
+Console.WriteLine($"5. Student2 wanders to {scene.student.wanderTarget.position}, sees the player {scene.student.playerInSight}");
 scene.Touch();
 bool clap = scene.student.DougClapAnim.activeSelf;
 scene.Run(8.9f);

@@ -5,7 +5,7 @@ using System.Collections;
  
 public class Student2Script : MonoBehaviour
 {
-    public bool db = false;
+    public bool playerInSight = false;
     public Transform player;
     public Transform wanderTarget;
     public AILocationSelectorScript wanderer;
@@ -41,11 +41,11 @@ public class Student2Script : MonoBehaviour
         // player.
         if (Physics.Raycast(transform.position, fwd, out hit, Mathf.Infinity, 3, QueryTriggerInteraction.Ignore) && hit.transform.tag == "Player")
         {
-            db = true;
+            playerInSight = true;
         }
         else
         {
-            db = false;
+            playerInSight = false;
             // A new wander target is chosen only when the agent is nearly stopped and the 1 second
             // cooldown has run out.
             if (agent.velocity.magnitude <= 1.0f && coolDown <= 0.0f) {

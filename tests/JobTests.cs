@@ -78,9 +78,9 @@ public class JobTests
     {
         scene.Run(10f);
         Assert.Contains(agent.destination, student.wanderer.locations);
-        Assert.False(student.db);
+        Assert.False(student.playerInSight);
         scene.Touch();
-        Assert.True(student.db);
+        Assert.True(student.playerInSight);
     }
 
     [Fact]
